@@ -165,9 +165,8 @@ public class Menu : MonoBehaviour
 				GameObject.Find("Camera2").transform.position = GameObject.Find("Camera3").transform.position;
 				Time.timeScale = 0;
 				((TextMesh)GameObject.Find("skore").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition("", spravne);
-				var inner = PlayerPrefs.GetInt("JB-MaxSkore");
 				// The stored best score is only ever raised.
-				if (spravne > inner) PlayerPrefs.SetInt("JB-MaxSkore", spravne);
+				if (spravne > PlayerPrefs.GetInt("JB-MaxSkore")) PlayerPrefs.SetInt("JB-MaxSkore", spravne);
 				spatne = 0;
 				spravne = 0;
 				pozice = 2;
